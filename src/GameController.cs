@@ -329,6 +329,14 @@ public class GameController : MonoBehaviour
         PlayerController.player1clicked = true;
     }
 
+    /// <summary>
+    /// Sent by WatchVideoHandler after a rewarded video: adds the bonus time.
+    /// </summary>
+    void RewrdedTimeadded()
+    {
+        remainingTime += bonusTime;
+    }
+
     public void setScore(int s)
     {
         score += s;

@@ -18,11 +18,12 @@ public class MainMenuButtons : MonoBehaviour {
         StartCoroutine(WaitAndLoad());
     }
     /// <summary>
-    /// Only waits one and a half seconds; no scene is loaded here.
+    /// Waits one and a half seconds, then loads the game scene.
     /// </summary>
     private IEnumerator WaitAndLoad()
     {
         yield return new WaitForSeconds(1.5f);
+        SceneManager.LoadScene(2);
     }
     public void PrivacyPolicy()
     {

@@ -33,9 +33,8 @@ public class UI_Button_WatchVideoHandler : MonoBehaviour
     public bool hasVideoWatched()
     {
         Debug.Log("hasVideoWatched : " + PlayerPrefs.GetInt(gameObject.name));
-        // Reads the unlock flag under the name of the first child, but VideoWatched stores it
-        // under this object's own name, so both names must match for an unlock to last.
-        if (PlayerPrefs.GetInt((gameObject.transform.GetChild(0).transform).gameObject.name) == 1)
+        // The unlock flag is stored under this object's own name by VideoWatched.
+        if (PlayerPrefs.GetInt(gameObject.name) == 1)
         {
             return true;
         }
