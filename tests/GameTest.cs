@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>Boots the example's scenes on a fresh engine and drives them as a player would.</summary>
 public abstract class GameTest : IDisposable
 {
-    // Starts at "Init", which loads the menu; prefs are the device's stored preferences, as key, value pairs.
+    // Starts at "Init", which loads the menu (a scene stands after one frame, what its Awake destroyed after two); prefs are the device's stored preferences, as key, value pairs.
     protected static void Boot(string scene = "Game", params object[] prefs)
     {
         Host.Reset();
@@ -22,12 +22,14 @@ public abstract class GameTest : IDisposable
         }
         Host.Start("Init");
         Host.Frame();
+        Host.Frame();
         if (scene != "Game") Load(scene);
     }
 
     protected static void Load(string scene)
     {
         SceneManager.LoadScene(scene);
+        Host.Frame();
         Host.Frame();
     }
 

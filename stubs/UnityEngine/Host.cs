@@ -20,6 +20,7 @@ namespace UnityEngine
         internal static bool building;
         static int? sceneToLoad;
         static int frame;
+        static Dictionary<FieldInfo, object> firstValues;
 
         /// <summary>Set by Application.Quit: the run is over.</summary>
         public static bool quit { get; internal set; }
@@ -80,13 +81,15 @@ namespace UnityEngine
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             PlayerPrefs.DeleteAll();
             ResetSdks();
-            // The game's statics go back to their first values: defaults, then the initialisers.
-            foreach (Type t in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp").SelectMany(a => a.GetTypes()))
+            // The game's statics go back to the values they had at launch, noted at the first reset.
+            if (firstValues == null)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                t.TypeInitializer?.Invoke(null, null);
+                firstValues = new Dictionary<FieldInfo, object>();
+                foreach (Type t in Assembly.Load("Assembly-CSharp").GetTypes())
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) firstValues[f] = f.GetValue(null);
             }
+            foreach (var first in firstValues) first.Key.SetValue(null, first.Value);
         }
 
         static void ResetSdks()
