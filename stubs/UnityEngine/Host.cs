@@ -281,7 +281,6 @@ namespace UnityEngine
         {
             WaitForSeconds _ => Time.time >= until - 0.0001f,
             Coroutine other => other.done,
-            WWW www => www.isDone,
             _ => frame > since,
         };
     }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -40,16 +39,19 @@ namespace UnityEngine
         public static void LogError(object message) => Host.Write("Error: " + message);
     }
 
-    /// <summary>Loads a file:// URL or path, or http://localhost and 127.0.0.1; anything else is an error with no bytes.</summary>
+    /// <summary>Loads a file:// URL or path, or http://localhost and 127.0.0.1, when made; anything else is an
+    /// error with no bytes.</summary>
     public class WWW
     {
-        readonly Task<byte[]> load;
+        public WWW(string url)
+        {
+            try { bytes = Fetch(url); }
+            catch (Exception e) { error = e.Message; }
+        }
 
-        public WWW(string url) { load = Task.Run(() => Fetch(url)); }
-
-        public bool isDone => load.IsCompleted;
-        public string error => load.IsFaulted ? load.Exception.InnerException.Message : null;
-        public byte[] bytes => load.IsCompletedSuccessfully ? load.Result : new byte[0];
+        public bool isDone => true;
+        public string error { get; }
+        public byte[] bytes { get; } = new byte[0];
 
         static byte[] Fetch(string url)
         {
