@@ -17,6 +17,11 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
     GameObject target = words.Length > 1 ? GameObject.Find(words[0] == "click" ? rest : words[1]) : null;
     switch (words[0])
     {
+        // What was bought or earned is recorded by the game itself: no command writes it.
+        case "send" when words.Length > 2 && (words[2] == "VideoWatched" || words[2] == "RewrdedTimeadded"):
+        case "pref" when words.Length > 1 && (words[1] == "RemoveAds" || words[1] == "VideoCount"):
+            Console.WriteLine("Only a finished video or a purchase sets that");
+            break;
         case "click" when target != null:
             Host.Click(target);
             break;
@@ -61,9 +66,10 @@ static void Show()
 {
     foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
     {
-        if (c is TextMesh mesh) Console.WriteLine("  " + c.name + ": " + mesh.text);
+        if (c is TextMesh mesh && mesh.text != "") Console.WriteLine("  " + c.name + ": " + mesh.text);
         else if (c is Text text) Console.WriteLine("  " + c.name + ": " + text.text);
         else if (c is SpriteRenderer sr && sr.enabled && sr.sprite != null && sr.color.a > 0) Console.WriteLine("  " + c.name + " [" + sr.sprite.name + "]");
-        else if (c is Image image && image.enabled) Console.WriteLine("  " + c.name + " [" + (image.overrideSprite ?? image.sprite)?.name + "]");
+        else if (c is Image image && image.enabled && (image.overrideSprite ?? image.sprite) is Sprite shown)
+            Console.WriteLine("  " + c.name + " [" + (shown.name ?? shown.texture.width + "x" + shown.texture.height + " image") + "]");
     }
 }

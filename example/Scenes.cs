@@ -93,7 +93,7 @@ public static class Scenes
         GameObject score = Label("GameScore", finish, -1, 1, "0");
         GameObject best = Label("BestScore", finish, 1, 1, "0");
         GameObject newBest = Label("NewBest", finish, 0, 2, two ? "Winner!" : "New best!");
-        Add<BoxCollider>(Obj("Replay", finish, 0, -2));
+        Label("Replay", finish, 0, -2, "Play again");
         Add<ChartBoostGeneric>(Obj("GameEndAd", finish), "CallTypeName", ChartBoostGeneric.CallType.GameEnd);
         GameObject fader = Obj("Fader");
         Add<SpriteRenderer>(fader, "sprite", Blank("black"), "color", Color.clear);

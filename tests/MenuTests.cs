@@ -72,7 +72,9 @@ public class MenuTests : GameTest
     [Fact]
     public void RemovedAdsTakeTheAdObjectsAwayAndShowNoInterstitial()
     {
-        Boot("Game", "RemoveAds", 1);
+        Boot();
+        OnePF.OpenIAB.GrantPurchaseForTest(InAppBtn.SKU_BUY_PRO);
+        Load("Game");
         Host.Run(4f);
         foreach (string name in new[] { "ad-free", "Canvas Potrait", "Check Links", "Banner1", "Banner2", "MoreGame1", "WatchVideo100", "video" })
             Assert.Null(Find(name));
