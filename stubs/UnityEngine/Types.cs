@@ -113,7 +113,7 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size = new Vector3(1, 1, 1);
-        internal bool Holds(Vector2 p) => Math.Abs(p.x - transform.position.x) <= size.x / 2 && Math.Abs(p.y - transform.position.y) <= size.y / 2;
+        internal bool Holds(Vector2 p) => Physics.BoxHolds(transform, size, p);
     }
 
     public class Collider2D : Behaviour
@@ -124,11 +124,14 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
-        public override bool OverlapPoint(Vector2 p) => Math.Abs(p.x - transform.position.x) <= size.x / 2 && Math.Abs(p.y - transform.position.y) <= size.y / 2;
+        public override bool OverlapPoint(Vector2 p) => Physics.BoxHolds(transform, size, p);
     }
 
     public static class Physics
     {
+        // A box of that size, centred on the object's position, holds the point's x, y.
+        internal static bool BoxHolds(Transform t, Vector2 size, Vector2 p) => Math.Abs(p.x - t.position.x) <= size.x / 2 && Math.Abs(p.y - t.position.y) <= size.y / 2;
+
         /// <summary>Hits the nearest active object whose enabled BoxCollider holds the ray's x, y.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
