@@ -44,12 +44,18 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
         case "show":
             Show();
             break;
+        case "load" when words.Length > 1:
+            // The load comes at the end of this frame; the scene's first frame follows, as at launch.
+            UnityEngine.SceneManagement.SceneManager.LoadScene(words[1]);
+            Host.Frame();
+            Host.Frame();
+            break;
         case "click":
         case "send":
             Console.WriteLine("No active object named " + (words[0] == "click" ? rest : words.Length > 1 ? words[1] : "?"));
             break;
         default:
-            Console.WriteLine("Commands: click NAME, key NAME, send NAME METHOD [VALUE], wait SECONDS, pref KEY VALUE, show");
+            Console.WriteLine("Commands: click NAME, key NAME, send NAME METHOD [VALUE], wait SECONDS, pref KEY VALUE, load SCENE, show");
             break;
     }
 }

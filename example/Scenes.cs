@@ -30,7 +30,7 @@ public static class Scenes
         Add<DontDestroyOnLoad>(lovin);
         Add<InAppBtn>(Obj("OpenIAB"));
         GameObject videos = Obj("WatchVideoHandler");
-        GameObject notFound = Obj("VideoNotFound", videos, 15.6f, 0, false);
+        GameObject notFound = Label("VideoNotFound", videos, 15.6f, 0, "No video available", false);
         Add<tk2dButton>(Obj("13", notFound, 0, -2));
         Add<WatchVieo>(videos, "unityAdsKey", "unity-ads-game-id", "VideoNotFound", notFound);
         Add<InitializeVungle>(Obj("Vungle"), "vungleKey", "vungle-app-id");
@@ -54,7 +54,8 @@ public static class Scenes
         Dialogs(play);
         Add<ChartBoostGeneric>(Obj("MainMenuAd"), "CallTypeName", ChartBoostGeneric.CallType.MainMenu);
         GameObject adPanel = Obj("AdDialogPanel", null, 0, 0, false);
-        Add<AdDialogHandler>(Obj("AdDialogController"), "mainBanner", Obj("MainBanner", null, 0, -4), "adDialog", Obj("AdDialog", adPanel));
+        Add<AdDialogHandler>(Obj("AdDialogController"), "mainBanner", Add<SpriteRenderer>(Obj("MainBanner", null, 0, -4), "sprite", Blank("banner")).gameObject,
+            "adDialog", Label("AdDialog", adPanel, 0, 0, "Remove the ads?"));
         Obj("ad-free");
         Obj("Canvas Potrait");
         Add<CheckLink>(Obj("Check Links"));
@@ -74,7 +75,7 @@ public static class Scenes
         Purchase("BuyRemoveAds", 3, 5);
         GameObject unlock = Obj("UnlockButton", null, 5, 1);
         Add<Button>(unlock);
-        Add<WatchVideoCaller>(Obj("video", unlock));
+        Add<WatchVideoCaller>(Add<SpriteRenderer>(Obj("video", unlock), "sprite", Blank("lock")).gameObject);
         Add<UI_Button_WatchVideoHandler>(unlock);
         GameObject counter = Obj("WatchVideo100", null, 5, -1);
         Add<WatchVideo_100>(counter, "text", Add<Text>(Obj("VideoCount", counter), "text", "100"), "Adsremoved", counter);
