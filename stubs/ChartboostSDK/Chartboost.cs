@@ -1,4 +1,4 @@
-// Stand-in for the Chartboost SDK: interstitials cached per location, shown once each.
+// Stand-in for the Chartboost SDK: interstitials cached per location (ready on a later frame), shown once each.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -12,7 +12,7 @@ namespace ChartboostSDK
 
         public static void cacheInterstitial(CBLocation location)
         {
-            cached.Add(location);
+            Host.Later(() => cached.Add(location));
         }
 
         public static bool hasInterstitial(CBLocation location)

@@ -1,4 +1,5 @@
-// Stand-in for Unity Ads: placements made ready by Initialize, each shown once, result on a later frame.
+// Stand-in for Unity Ads: placements made ready by Initialize, each ready again 30 seconds after it is shown,
+// result on a later frame.
 using System;
 using System.Collections.Generic;
 
@@ -14,12 +15,13 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         const string DefaultPlacement = "video";
-        static readonly HashSet<string> ready = new HashSet<string>();
+        const float NextVideoAfter = 30;
+        static readonly Dictionary<string, float> readyAt = new Dictionary<string, float>();
 
         public static void Initialize(string gameId)
         {
-            ready.Add(DefaultPlacement);
-            ready.Add("rewardedVideo");
+            readyAt[DefaultPlacement] = Time.time;
+            readyAt["rewardedVideo"] = Time.time;
         }
 
         public static bool IsReady()
@@ -29,7 +31,7 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady(string placementId)
         {
-            return ready.Contains(placementId);
+            return readyAt.TryGetValue(placementId, out float at) && Time.time >= at;
         }
 
         public static void Show()
@@ -40,8 +42,9 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             ShowResult result = ShowResult.Failed;
-            if (ready.Remove(placementId))
+            if (IsReady(placementId))
             {
+                readyAt[placementId] = Time.time + NextVideoAfter;
                 Debug.Log("Unity Ads video: " + placementId);
                 result = ShowResult.Finished;
             }
@@ -51,7 +54,7 @@ namespace UnityEngine.Advertisements
 
         internal static void Reset()
         {
-            ready.Clear();
+            readyAt.Clear();
         }
     }
 }

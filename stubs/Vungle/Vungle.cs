@@ -1,4 +1,4 @@
-// Stand-in for the Vungle SDK: one ad made available by init, played to the end.
+// Stand-in for the Vungle SDK: an ad made available by init, played to the end, the next one ready 30 seconds later.
 using System;
 using UnityEngine;
 
@@ -12,7 +12,8 @@ public class AdFinishedEventArgs
 public static class Vungle
 {
     const double VideoLength = 15;
-    static bool available;
+    const float NextAdAfter = 30;
+    static float? availableAt;
 
     public static event Action onAdStartedEvent;
     public static event Action<AdFinishedEventArgs> onAdFinishedEvent;
@@ -20,19 +21,19 @@ public static class Vungle
 
     public static void init(string androidAppId, string iosAppId, string windowsAppId)
     {
-        available = true;
+        availableAt = Time.time;
         adPlayableEvent?.Invoke(true);
     }
 
     public static bool isAdvertAvailable()
     {
-        return available;
+        return Time.time >= availableAt;
     }
 
     public static void playAd(bool incentivized, string user, int orientation)
     {
-        if (!available) return;
-        available = false;
+        if (!isAdvertAvailable()) return;
+        availableAt = Time.time + NextAdAfter;
         Debug.Log("Vungle video: " + (incentivized ? "incentivized" : "interstitial"));
         onAdStartedEvent?.Invoke();
         Host.Later(() => onAdFinishedEvent?.Invoke(new AdFinishedEventArgs
@@ -45,7 +46,7 @@ public static class Vungle
 
     internal static void Reset()
     {
-        available = false;
+        availableAt = null;
         onAdStartedEvent = null;
         onAdFinishedEvent = null;
         adPlayableEvent = null;
