@@ -45,10 +45,7 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
             Show();
             break;
         case "load" when words.Length > 1:
-            // The load comes at the end of this frame; the scene's first frame follows, as at launch.
-            UnityEngine.SceneManagement.SceneManager.LoadScene(words[1]);
-            Host.Frame();
-            Host.Frame();
+            Host.Load(words[1]);
             break;
         case "click":
         case "send":

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // Tests share the engine's static state.
@@ -26,12 +25,7 @@ public abstract class GameTest : IDisposable
         if (scene != "Game") Load(scene);
     }
 
-    protected static void Load(string scene)
-    {
-        SceneManager.LoadScene(scene);
-        Host.Frame();
-        Host.Frame();
-    }
+    protected static void Load(string scene) => Host.Load(scene);
 
     protected static GameObject Find(string name) => GameObject.Find(name);
 

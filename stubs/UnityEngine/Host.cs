@@ -39,6 +39,14 @@ namespace UnityEngine
         /// <summary>Builds the named scene at once, as the player does for the first one.</summary>
         public static void Start(string scene) => Build(SceneIndex(scene));
 
+        /// <summary>Loads the named scene as the game does (at the end of a frame), then runs the scene's first frame.</summary>
+        public static void Load(string scene)
+        {
+            SceneManagement.SceneManager.LoadScene(scene);
+            Frame();
+            Frame();
+        }
+
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
 
         internal static void LoadAtEndOfFrame(int index) => sceneToLoad = index;
