@@ -1,4 +1,4 @@
-// The start: registers the build's scenes, starts scene 0 (or the one named as the argument) and turns
+// The start: registers the build's scenes, always starts scene 0 ("Init"), as the Unity player does, and turns
 // the commands read from standard input into what the Unity player would pass the scripts.
 using System;
 using System.Globalization;
@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 Scenes.Register();
-Host.Start(args.Length > 0 ? args[0] : "Init");
+Host.Start("Init");
 Host.Frame();
 string line;
 while (!Host.quit && (line = Console.ReadLine()) != null)
