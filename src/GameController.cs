@@ -48,8 +48,8 @@ public class GameController : MonoBehaviour
 
 
     /// <summary>
-    /// Statics outlive a scene reload, so the round state and single-play score are zeroed here
-    /// before a new game.
+    /// Statics outlive a scene reload, so the round state, the single-play score and the two
+    /// players' tallies are zeroed here before a new game.
     /// </summary>
     void Awake()
     {
@@ -57,6 +57,8 @@ public class GameController : MonoBehaviour
         gameIsFinished = false;
         score = 0;
         scoreStreak = 0;
+        player1wins = 0;
+        player2wins = 0;
         // The timer starts full; runTimerBar also clamps remainingTime to this ceiling.
         remainingTime = availableTime;
         finishPlane.SetActive(false);
@@ -237,6 +239,7 @@ public class GameController : MonoBehaviour
 
             }
             StartCoroutine(playSfx(drawsound, 0.1f));
+            scoreStreak = 0;
 
             WinText[3].SetActive(true);
             yield return new WaitForSeconds(1f);
@@ -268,7 +271,7 @@ public class GameController : MonoBehaviour
             {
                 yield return new WaitForSeconds(0.1f);
                 // Points are 1 + streak before the increment, and the streak caps at 3.
-                // Consecutive wins pay 1, 2, 3, 4, 4, and so on.
+                // Consecutive wins pay 1, 2, 3, 4, 4, and so on; a draw or a loss ends the streak.
                 setScore(1 + scoreStreak);
                 scoreStreak++;
                 if (scoreStreak > 3)
@@ -290,6 +293,7 @@ public class GameController : MonoBehaviour
             if (Twoplayer == false)
             {
                 StartCoroutine(playSfx(wrongGuess, 0.1f));
+                scoreStreak = 0;
             }
 
             WinText[cpuIndex].SetActive(true);

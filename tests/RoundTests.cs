@@ -53,6 +53,8 @@ public class RoundTests : GameTest
         Assert.Equal(1, GameController.player1wins);
         Assert.NotNull(Find("Buttons"));
         Assert.NotNull(Find("Buttons2"));
+        Host.Load("TwoPlayer");
+        Assert.Equal(0, GameController.player1wins);
     }
 
     [Fact]
@@ -84,7 +86,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void AWinningStreakPaysOneToFourAndADrawScoresNothing()
+    public void AWinningStreakPaysOneToFourAndADrawOrALossEndsIt()
     {
         Boot("Play");
         foreach (int total in new[] { 1, 3, 6, 10, 14 })
@@ -94,6 +96,11 @@ public class RoundTests : GameTest
         }
         Judge(1, 1);
         Assert.Equal(14, GameController.score);
+        Judge(0, 2);
+        Judge(0, 2);
+        Judge(0, 1);
+        Judge(0, 2);
+        Assert.Equal(18, GameController.score);
     }
 
     [Theory]

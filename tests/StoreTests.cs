@@ -45,7 +45,7 @@ public class StoreTests : GameTest
         Boot("Game", "Image1Url", "file://" + Png(), "Game1Url", "market://details?id=another.game");
         Host.Frame();
         Assert.Equal(2, Find("MoreGame1").GetComponent<Image>().overrideSprite.texture.width);
-        Assert.Equal(8, Find("MoreGame2").GetComponent<Image>().overrideSprite.texture.width);
+        Assert.Null(Find("MoreGame2").GetComponent<Image>().overrideSprite);
         Send("MoreGame1", "ImageClicked");
         Assert.Equal(1, Logged("OpenURL: market://details?id=another.game"));
         ProjectManager.activeInScene.ActivateThisObject(false);
