@@ -123,8 +123,8 @@ public class GameController : MonoBehaviour
 
         if (Physics.Raycast(ray, out hitInfo))
         {
-            GameObject gameObject = hitInfo.transform.gameObject;
-            switch (gameObject.name)
+            GameObject objectHit = hitInfo.transform.gameObject;
+            switch (objectHit.name)
             {
                 case "StartButton":
                     break;
@@ -154,10 +154,9 @@ public class GameController : MonoBehaviour
             remainingTime = availableTime;
         }
         remainingTime -= Time.deltaTime;
-        float pct = (availableTime - remainingTime) / availableTime;
 
 
-        timerBar.GetComponent<TextMesh>().text = (Mathf.RoundToInt(remainingTime)).ToString() + " sec";
+        timerBar.GetComponent<TextMesh>().text = Mathf.RoundToInt(remainingTime).ToString() + " sec";
     }
 
     /// <summary>
@@ -391,7 +390,7 @@ public class GameController : MonoBehaviour
         while (t < 1.0f)
         {
             t += Time.deltaTime * s;
-            g.transform.localPosition = new Vector3(Mathf.SmoothStep(from.x, to.x, t), Mathf.SmoothStep(from.y, to.y, t), (Mathf.SmoothStep(from.z, to.z, t)));
+            g.transform.localPosition = new Vector3(Mathf.SmoothStep(from.x, to.x, t), Mathf.SmoothStep(from.y, to.y, t), Mathf.SmoothStep(from.z, to.z, t));
             yield return 0;
 
         }

@@ -66,9 +66,9 @@ public class UI_Button_WatchVideoHandler : MonoBehaviour
         // loop runs.
         for (int i = 0; i < this.gameObject.transform.childCount; i++)
         {
-            if ((gameObject.transform.GetChild(i).transform).name.Contains("video"))
+            if (gameObject.transform.GetChild(i).name.Contains("video"))
             {
-                Destroy((gameObject.transform.GetChild(i).transform).gameObject);
+                Destroy(gameObject.transform.GetChild(i).gameObject);
             }
         }
         this.gameObject.GetComponent<Button>().enabled = true;

@@ -33,7 +33,7 @@ public class WatchVideoCaller : MonoBehaviour
         // The flag is saved under this object's name, then the parent button is enabled and this
         // overlay is removed.
         PlayerPrefs.SetInt(gameObject.name, 1);
-        gameObject.transform.parent.gameObject.transform.GetComponent<Button>().enabled = true;
+        transform.parent.GetComponent<Button>().enabled = true;
         Destroy(gameObject);
     }
 
